@@ -515,6 +515,7 @@ public class UIManager : MonoBehaviour
         }
       
 
+        if (TextQuestion != null)
         if (GlobalControl.Instance.gameType == 1)
         {
             prepararJogo1();
