@@ -174,7 +174,7 @@ public class UIManager : MonoBehaviour
 
     private Dictionary<string, string> groups = new Dictionary<string, string>()
     {        
-        {"H","0"},
+        {"H","1"},
         {"He","18"},
         {"Li","1"},
         {"Be","2"},
