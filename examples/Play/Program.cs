@@ -125,8 +125,14 @@ public static class Engine
         }
     }
 
-    static void Main()
+    // The one optional argument is the system language, a name of SystemLanguage (English, French, Portuguese, Spanish);
+    // without it, the stand-in's English.
+    static void Main(string[] args)
     {
+        if (args.Length > 0)
+        {
+            Application.systemLanguage = Enum.Parse<SystemLanguage>(args[0]);
+        }
         Begin();
         UIManager ui = Show();
         while (!Application.quitRequested)

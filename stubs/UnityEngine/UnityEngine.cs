@@ -123,7 +123,7 @@ namespace UnityEngine
         public static float deltaTime { get; set; }
     }
 
-    // Quit and OpenURL end nothing: they record what was asked, for the host to act on.
+    // Quit and OpenURL end nothing: they record what was asked, for the host to act on; OpenURL also logs the address.
     public static class Application
     {
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
@@ -138,6 +138,7 @@ namespace UnityEngine
         public static void OpenURL(string url)
         {
             openedURL = url;
+            Debug.Log("Application: opening " + url);
         }
     }
 }
