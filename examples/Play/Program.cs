@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -133,6 +134,7 @@ public static class Engine
         {
             Application.systemLanguage = Enum.Parse<SystemLanguage>(args[0]);
         }
+        PlayerPrefs.UseFile(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt"));
         Begin();
         UIManager ui = Show();
         while (!Application.quitRequested)

@@ -2,6 +2,8 @@
 // its example and its tests call, so that the game's scripts run on .NET. Unity itself is not rebuilt.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -99,21 +101,46 @@ namespace UnityEngine
         }
     }
 
-    // Kept in memory for the run.
+    // Kept in memory; when the host names a file, read from it and written back to it on each change, one key=value a line.
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        static string file;
+
+        public static void UseFile(string path)
+        {
+            file = path;
+            ints.Clear();
+            if (File.Exists(path))
+            {
+                foreach (string line in File.ReadAllLines(path))
+                {
+                    string[] pair = line.Split('=');
+                    ints[pair[0]] = int.Parse(pair[1]);
+                }
+            }
+        }
 
         public static int GetInt(string key) => ints.TryGetValue(key, out int value) ? value : 0;
 
         public static void SetInt(string key, int value)
         {
             ints[key] = value;
+            Save();
         }
 
         public static void DeleteAll()
         {
             ints.Clear();
+            Save();
+        }
+
+        static void Save()
+        {
+            if (file != null)
+            {
+                File.WriteAllLines(file, ints.Select(pair => pair.Key + "=" + pair.Value));
+            }
         }
     }
 
