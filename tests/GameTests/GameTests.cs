@@ -241,7 +241,7 @@ public class GameTests
         Assert.Equal("Multiplication table of 7", ui.TextTitle.text);
         Assert.Equal(string.Concat(Enumerable.Range(1, 10).Select(i => $"7 X {i} = {7 * i}\n")), ui.TextTable.text);
 
-        foreach (int lastAnswer in new[] { 70, 71 })
+        foreach (string lastAnswer in new[] { "70", "71", "seventy" })
         {
             Play("LoadChallenge");
             Assert.Equal("Multiplication table of 7", ui.TextTitle.text);
@@ -251,7 +251,7 @@ public class GameTests
             }
             Play("TextQuestionTable10 " + lastAnswer);
             Play("VerifyTableValues");
-            Assert.Equal(lastAnswer == 70 ? "StageClear" : "GameOver", Scene);
+            Assert.Equal(lastAnswer == "70" ? "StageClear" : "GameOver", Scene);
         }
     }
 

@@ -1858,8 +1858,7 @@ public class UIManager : MonoBehaviour
         bool retorno = true;        
         if (TextQuestionTable1 != null)
         {
-            int x = int.Parse(TextQuestionTable1.text);
-            if (x != GlobalControl.Instance.tableSelected)
+            if (!int.TryParse(TextQuestionTable1.text, out int x) || x != GlobalControl.Instance.tableSelected)
             {
                 retorno = false;
             }
@@ -1868,8 +1867,7 @@ public class UIManager : MonoBehaviour
 
         if (TextQuestionTable2 != null)
         {
-            int x = int.Parse(TextQuestionTable2.text);
-            if (x != (GlobalControl.Instance.tableSelected * 2))
+            if (!int.TryParse(TextQuestionTable2.text, out int x) || x != (GlobalControl.Instance.tableSelected * 2))
             {
                 retorno = false;
             }
@@ -1877,8 +1875,7 @@ public class UIManager : MonoBehaviour
 
         if (TextQuestionTable3 != null)
         {
-            int x = int.Parse(TextQuestionTable3.text);
-            if (x != (GlobalControl.Instance.tableSelected * 3))
+            if (!int.TryParse(TextQuestionTable3.text, out int x) || x != (GlobalControl.Instance.tableSelected * 3))
             {
                 retorno = false;
             }
@@ -1886,8 +1883,7 @@ public class UIManager : MonoBehaviour
 
         if (TextQuestionTable4 != null)
         {
-            int x = int.Parse(TextQuestionTable4.text);
-            if (x != (GlobalControl.Instance.tableSelected * 4))
+            if (!int.TryParse(TextQuestionTable4.text, out int x) || x != (GlobalControl.Instance.tableSelected * 4))
             {
                 retorno = false;
             }
@@ -1895,8 +1891,7 @@ public class UIManager : MonoBehaviour
 
         if (TextQuestionTable5 != null)
         {
-            int x = int.Parse(TextQuestionTable5.text);
-            if (x != (GlobalControl.Instance.tableSelected * 5))
+            if (!int.TryParse(TextQuestionTable5.text, out int x) || x != (GlobalControl.Instance.tableSelected * 5))
             {
                 retorno = false;
             }
@@ -1904,8 +1899,7 @@ public class UIManager : MonoBehaviour
 
         if (TextQuestionTable6 != null)
         {
-            int x = int.Parse(TextQuestionTable6.text);
-            if (x != (GlobalControl.Instance.tableSelected * 6))
+            if (!int.TryParse(TextQuestionTable6.text, out int x) || x != (GlobalControl.Instance.tableSelected * 6))
             {
                 retorno = false;
             }
@@ -1913,8 +1907,7 @@ public class UIManager : MonoBehaviour
 
         if (TextQuestionTable7 != null)
         {
-            int x = int.Parse(TextQuestionTable7.text);
-            if (x != (GlobalControl.Instance.tableSelected * 7))
+            if (!int.TryParse(TextQuestionTable7.text, out int x) || x != (GlobalControl.Instance.tableSelected * 7))
             {
                 retorno = false;
             }
@@ -1923,8 +1916,7 @@ public class UIManager : MonoBehaviour
 
         if (TextQuestionTable8 != null)
         {
-            int x = int.Parse(TextQuestionTable8.text);
-            if (x != (GlobalControl.Instance.tableSelected * 8))
+            if (!int.TryParse(TextQuestionTable8.text, out int x) || x != (GlobalControl.Instance.tableSelected * 8))
             {
                 retorno = false;
             }
@@ -1932,8 +1924,7 @@ public class UIManager : MonoBehaviour
 
         if (TextQuestionTable9 != null)
         {
-            int x = int.Parse(TextQuestionTable9.text);
-            if (x != (GlobalControl.Instance.tableSelected * 9))
+            if (!int.TryParse(TextQuestionTable9.text, out int x) || x != (GlobalControl.Instance.tableSelected * 9))
             {
                 retorno = false;
             }
@@ -1941,8 +1932,7 @@ public class UIManager : MonoBehaviour
 
         if (TextQuestionTable10 != null)
         {
-            int x = int.Parse(TextQuestionTable10.text);
-            if (x != (GlobalControl.Instance.tableSelected * 10))
+            if (!int.TryParse(TextQuestionTable10.text, out int x) || x != (GlobalControl.Instance.tableSelected * 10))
             {
                 retorno = false;
             }
