@@ -717,9 +717,9 @@ public class UIManager : MonoBehaviour
     {
         Dictionary<string, string> periodic = new Dictionary<string, string>();
         points = GlobalControl.Instance.totalScore;        
-        bool butValueInArray;
-        butValueInArray = false;
-        while (!butValueInArray)
+        bool putValueInArray;
+        putValueInArray = false;
+        while (!putValueInArray)
         {
             GlobalControl.Instance.actualElement = UnityEngine.Random.Range(0, elements.Count);
             string keyElement = GetKey(GlobalControl.Instance.actualElement);
@@ -730,7 +730,7 @@ public class UIManager : MonoBehaviour
                 {
                     TextQuestion.text = menuManager.GetValue("what_group") + " " + keyElement;
                 }
-                butValueInArray = true;
+                putValueInArray = true;
                 periodic.Add(keyElement, elements[keyElement]);
             }
         }      
@@ -925,9 +925,9 @@ public class UIManager : MonoBehaviour
     {
         Dictionary<string, string> periodic = new Dictionary<string, string>();
         points = GlobalControl.Instance.totalScore;        
-        bool butValueInArray;
-        butValueInArray = false;
-        while (!butValueInArray)
+        bool putValueInArray;
+        putValueInArray = false;
+        while (!putValueInArray)
         {
             GlobalControl.Instance.actualElement = UnityEngine.Random.Range(0, elements.Count);
             string keyElement = GetKey(GlobalControl.Instance.actualElement);
@@ -938,7 +938,7 @@ public class UIManager : MonoBehaviour
                 {
                     TextQuestion.text = menuManager.GetValue(GetKey(GlobalControl.Instance.actualElement));
                 }
-                butValueInArray = true;
+                putValueInArray = true;
                 periodic.Add(keyElement, elements[keyElement]);
             }
         }          
@@ -1132,9 +1132,9 @@ public class UIManager : MonoBehaviour
         Dictionary<string, string> periodic = new Dictionary<string, string>();
         points = GlobalControl.Instance.totalScore;
         
-        bool butValueInArray;
-        butValueInArray = false;
-        while (!butValueInArray)
+        bool putValueInArray;
+        putValueInArray = false;
+        while (!putValueInArray)
         {
             GlobalControl.Instance.actualElement = UnityEngine.Random.Range(0, elements.Count);
             string keyElement = GetKey(GlobalControl.Instance.actualElement);
@@ -1145,7 +1145,7 @@ public class UIManager : MonoBehaviour
                 { 
                     TextQuestion.text = keyElement;
                 }
-                butValueInArray = true;
+                putValueInArray = true;
                 periodic.Add(keyElement, elements[keyElement]);
             }
         }
@@ -1338,9 +1338,9 @@ public class UIManager : MonoBehaviour
     {
         Dictionary<string, string> periodic = new Dictionary<string, string>();
         points = GlobalControl.Instance.totalScore;
-        bool butValueInArray;
-        butValueInArray = false;
-        while (!butValueInArray)
+        bool putValueInArray;
+        putValueInArray = false;
+        while (!putValueInArray)
         {
             GlobalControl.Instance.actualElement = UnityEngine.Random.Range(0, elements.Count);
             string keyElement = GetKey(GlobalControl.Instance.actualElement);
@@ -1351,7 +1351,7 @@ public class UIManager : MonoBehaviour
                 {
                     TextQuestion.text = menuManager.GetValue("what_period") + " " + keyElement;
                 }
-                butValueInArray = true;
+                putValueInArray = true;
                 periodic.Add(keyElement, elements[keyElement]);
             }
         }
